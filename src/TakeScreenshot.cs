@@ -29,9 +29,9 @@ public class TakeScreenshot : MonoBehaviour
     public void Take()
     {
 
-        // The index is incremented inside the file name, so the log line below prints the next
-        // index, not the one just saved.
+        // The index is incremented inside the file name, so the log line below names the one just
+        // saved as the index less one.
         Application.CaptureScreenshot("Screenshot_" + screenshotIndex++ + ".png", supersize);
-        Debug.Log("Screenshot saved: Screenshot_" + screenshotIndex);
+        Debug.Log("Screenshot saved: Screenshot_" + (screenshotIndex - 1));
     }
 }
