@@ -46,11 +46,13 @@ public class CarTests
         Engine.Press("Submit");
         Engine.Run(2.5f);
         Assert.True(scene.passengerDoor.IsOpened);
+        Assert.Equal(270, scene.passengerDoor.transform.localRotation.eulerAngles.y, 1);
         Assert.False(scene.driverDoor.IsOpened);
 
         Engine.Run(3);
         Assert.Equal(2, scene.player.GetComponent<CharSitInCarController>().CurState);
         Assert.False(scene.passengerDoor.IsOpened);
+        Assert.Equal(0, scene.passengerDoor.transform.localRotation.eulerAngles.y, 1);
     }
 
     [Fact]
