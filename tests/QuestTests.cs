@@ -42,6 +42,20 @@ public class QuestTests
         Assert.False(scene.timeText.gameObject.activeSelf);
     }
 
+    /// <summary>Accepts and finishes the main quest, then opens the sub quest's offer.</summary>
+    private static Scene SubOffered()
+    {
+        var scene = new Scene();
+        Engine.Run(5.1f);
+        Scene.Tap(scene.questButton);
+        Scene.Tap(scene.dialog.acceptButton);
+        GTAQuestSystem.curQuestEnemies = 0;
+        Engine.Run(5.1f);
+        Scene.Tap(scene.subQuestButton);
+        Assert.Equal("Street race", scene.dialog.titleText.text);
+        return scene;
+    }
+
     [Fact]
     public void DecliningKeepsAMainOfferAndWithdrawsASubOffer()
     {
@@ -52,15 +66,19 @@ public class QuestTests
         Engine.Run(10);
         Assert.True(scene.questButton.gameObject.activeSelf);
 
-        Scene.Tap(scene.questButton);
-        Scene.Tap(scene.dialog.acceptButton);
-        GTAQuestSystem.curQuestEnemies = 0;
-        Engine.Run(5.1f);
-        Scene.Tap(scene.subQuestButton);
-        Assert.Equal("Street race", scene.dialog.titleText.text);
+        scene = SubOffered();
         Scene.Tap(scene.dialog.declineButton);
         Assert.False(scene.subQuestButton.gameObject.activeSelf);
         Assert.True(GTAQuestSystem.inst.GetTimeOut() > 4.9);
+    }
+
+    [Fact]
+    public void AnAcceptedSubQuestShowsItsOwnInfoButton()
+    {
+        var scene = SubOffered();
+        Scene.Tap(scene.dialog.acceptButton);
+        Assert.True(scene.subInfoButton.gameObject.activeSelf);
+        Assert.False(scene.infoButton.gameObject.activeSelf);
     }
 
     [Fact]
