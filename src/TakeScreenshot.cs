@@ -32,6 +32,6 @@ public class TakeScreenshot : MonoBehaviour
         // The index is incremented inside the file name, so the log line below names the one just
         // saved as the index less one.
         Application.CaptureScreenshot("Screenshot_" + screenshotIndex++ + ".png", supersize);
-        Debug.Log("Screenshot saved: Screenshot_" + (screenshotIndex - 1));
+        Debug.Log("Screenshot saved: Screenshot_" + (screenshotIndex - 1) + ".png");
     }
 }

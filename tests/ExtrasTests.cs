@@ -8,11 +8,14 @@ using Xunit;
 public class ExtrasTests
 {
     [Fact]
-    public void TheAICharacterWalksToItsTargetAndStandsWithoutOne()
+    public void TheAICharacterStopsAtItsTargetAndStandsWithoutOne()
     {
         var scene = new Scene();
         Engine.Run(4);
-        Assert.True((scene.aiTarget.transform.position - scene.ai.transform.position).magnitude <= 0.5f);
+        Vector3 reached = scene.ai.transform.position;
+        Assert.True((scene.aiTarget.transform.position - reached).magnitude <= 0.5f);
+        Engine.Run(Time.deltaTime);
+        Assert.Equal(reached, scene.ai.transform.position);
 
         scene.ai.transform.position = new Vector3(30, 0, 0);
         scene.ai.GetComponent<AICharacterControl>().SetTarget(null);
@@ -32,7 +35,7 @@ public class ExtrasTests
 
         Assert.True(File.Exists("Screenshot_0.png"));
         Assert.True(File.Exists("Screenshot_1.png"));
-        Assert.EndsWith("Screenshot saved: Screenshot_1", log.ToString().Trim());
+        Assert.EndsWith("Screenshot saved: Screenshot_1.png", log.ToString().Trim());
     }
 
     [Fact]

@@ -42,16 +42,12 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Straight towards the destination at speed; zero within the stopping distance.</summary>
-        public Vector3 desiredVelocity
-        {
-            get
-            {
-                Vector3 toTarget = m_Destination - transform.position;
-                toTarget.y = 0;
-                return toTarget.magnitude <= stoppingDistance ? Vector3.zero : toTarget.normalized * speed;
-            }
-        }
+        private Vector3 ToDestination { get { Vector3 v = m_Destination - transform.position; v.y = 0; return v; } }
+
+        public float remainingDistance { get { return ToDestination.magnitude; } }
+
+        /// <summary>Straight towards the destination at speed.</summary>
+        public Vector3 desiredVelocity { get { return ToDestination.normalized * speed; } }
     }
 
     public sealed class SerializeField : Attribute { }

@@ -26,12 +26,12 @@ namespace UnityStandardAssets.Characters.ThirdPerson
 
         private void Update()
         {
-            // With no target the character is still driven with a zero vector so it settles into
-            // idle instead of keeping its last motion.
+            // With no target, or within the stopping distance, the character is driven with a zero
+            // vector so it settles into idle instead of keeping its last motion.
             if (target != null)
             {
                 agent.SetDestination(target.position);
-                character.Move(agent.desiredVelocity, false, false);
+                character.Move(agent.remainingDistance > agent.stoppingDistance ? agent.desiredVelocity : Vector3.zero, false, false);
             }
             else
                 character.Move(Vector3.zero, false, false);
