@@ -247,15 +247,14 @@ public class CharSitInCarController : MonoBehaviour
     private void MoveCharToPoint(Transform point)
     {
         var dirVec = (point.position - transform.position);
-        var lenDirVec = dirVec.sqrMagnitude;
+        var sqrLenDirVec = dirVec.sqrMagnitude;
         var moveVec = Vector3.zero;
 
         // Squared distance 0.3 means about 0.55 units; closer than that the character turns to
         // face along the enter point's forward.
-        if (lenDirVec > 0.3f)
+        if (sqrLenDirVec > 0.3f)
         {
-            var moveVecCap = dirVec.normalized;
-            moveVec = moveVecCap;
+            moveVec = dirVec.normalized;
         }
         else
         {
